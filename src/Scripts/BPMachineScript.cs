@@ -26,7 +26,6 @@ public class BPMachineScript : MonoBehaviour
 
     void OnEnable()
     {
-        getNextValue();
     }
 
 
