@@ -35,12 +35,13 @@ public class iTween : MonoBehaviour
     void Update()
     {
         elapsed += Time.deltaTime;
-        Vector3 now = from + (to - from) * System.Math.Min(1f, elapsed / time);
+        bool done = elapsed >= time - 1e-4f;
+        Vector3 now = done ? to : from + (to - from) * (elapsed / time);
         if (scale)
             transform.localScale = now;
         else
             transform.position = now;
-        if (elapsed >= time - 1e-4f)
+        if (done)
             Destroy(this);
     }
 }

@@ -27,8 +27,7 @@ namespace UnityEngine
             {
                 if (c is MonoBehaviour m)
                 {
-                    if (m.awoken && m.enabled && m.gameObject.activeInHierarchy)
-                        m.Call("OnDisable");
+                    m.enabled = false;
                     m.routines.Clear();
                 }
                 c.gameObject.components.Remove(c);
