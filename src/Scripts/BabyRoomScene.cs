@@ -13,7 +13,7 @@ public class BabyRoomScene : MonoBehaviour
     public List<Sprite> UnderWearSpriteList;
     public List<Sprite> LipsSpriteList;
 
-    bool DiperOnceChanged;
+    bool DiaperOnceChanged;
 
     void  OnEnable()
     {
@@ -27,7 +27,7 @@ public class BabyRoomScene : MonoBehaviour
 
     void  Start()
     {
-        DiperOnceChanged = false;
+        DiaperOnceChanged = false;
     }
 
     public void DisableOtherTools(int ToolInt)
@@ -52,13 +52,13 @@ public class BabyRoomScene : MonoBehaviour
             case 3:
                 BabyLipsImage.sprite = LipsSpriteList[1];
                 SoundManager._Inst.PlayMusicByString("BabyCryShort",true);
-                if (DiperOnceChanged)
+                if (DiaperOnceChanged)
                 {
                     UnderWearImage.sprite = UnderWearSpriteList[3];
                 }
                 else
                 {
-                    DiperOnceChanged = true;
+                    DiaperOnceChanged = true;
                     UnderWearImage.sprite = UnderWearSpriteList[1];
                 }
                 break;
@@ -81,14 +81,14 @@ public class BabyRoomScene : MonoBehaviour
         switch (ToolInt)
         {
             case 0:
-                StartCoroutine(PasifierFunc());
+                StartCoroutine(PacifierFunc());
 
                 break;
             case 1:
                 StartCoroutine(MilkBottleFunc());
                 break;
             case 3:
-                StartCoroutine(DiperFunk());
+                StartCoroutine(DiaperFunc());
 
                 break;
         }
@@ -121,7 +121,7 @@ public class BabyRoomScene : MonoBehaviour
         EnableTools();
     }
 
-    IEnumerator   DiperFunk()
+    IEnumerator   DiaperFunc()
     {
         ToolsList[2].SetActive(false);
         BabyLipsImage.sprite = LipsSpriteList[0];
@@ -132,7 +132,7 @@ public class BabyRoomScene : MonoBehaviour
         EnableTools();
     }
 
-    IEnumerator  PasifierFunc()
+    IEnumerator  PacifierFunc()
     {
         DisableOtherTools(0);
         ToolsList[1].SetActive(false);

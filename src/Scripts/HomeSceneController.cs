@@ -142,7 +142,7 @@ public class HomeSceneController : MonoBehaviour
         FruitsInJuicer.GetChild(WhichFruit).gameObject.SetActive(true);
         SoundManager._Inst.PlayMusicByString("AppleEat",false);
         if (CheckIfAllFruitsDone())
-            StartCoroutine(StartMakinJuice());
+            StartCoroutine(StartMakingJuice());
 
     }
 
@@ -167,7 +167,7 @@ public class HomeSceneController : MonoBehaviour
         Character1LipsImage.sprite = SmileSpriteList[0];
     }
 
-    IEnumerator   StartMakinJuice()
+    IEnumerator   StartMakingJuice()
     {
         JuicerLid.GetComponent<Animator>().Play("PlaceLid");
         yield return new WaitForSeconds(1f);

@@ -44,9 +44,9 @@ public class MoveScript : MonoBehaviour
 
             // WE get merged with mouse position
         
-            Vector3 a = Camera.main.WorldToScreenPoint(this.transform.position);
+            Vector3 ScreenPosition = Camera.main.WorldToScreenPoint(this.transform.position);
 
-            this.transform.position = Camera.main.ScreenToWorldPoint(new Vector3(Input.mousePosition.x, Input.mousePosition.y, a.z));
+            this.transform.position = Camera.main.ScreenToWorldPoint(new Vector3(Input.mousePosition.x, Input.mousePosition.y, ScreenPosition.z));
         }
 
 

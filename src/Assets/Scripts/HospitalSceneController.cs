@@ -54,7 +54,7 @@ public class HospitalSceneController : MonoBehaviour
     {
         switch (ToolInt)
         {
-            case 0: StartCoroutine(OxygenMastFunc());
+            case 0: StartCoroutine(OxygenMaskFunc());
                 return true;
             case 1: StartCoroutine(StethoscopeFunc());
                 return true;
@@ -103,7 +103,7 @@ public class HospitalSceneController : MonoBehaviour
     }
 
     //氧氣面罩特效
-    IEnumerator OxygenMastFunc()
+    IEnumerator OxygenMaskFunc()
     {
         PsudoObjectList[0].SetActive(true);
         SoundManager._Inst.PlayMusicByString("Oxygen", true);
