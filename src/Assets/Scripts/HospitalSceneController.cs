@@ -40,7 +40,7 @@ public class HospitalSceneController : MonoBehaviour
         {
             if (TimeForMove>0)
             {
-                PsudoObjectList[4].transform.GetChild(0).GetChild(0).GetChild(0).transform.position -=new Vector3(Time.deltaTime * 0.8f, 0, 0);
+                PsudoObjectList[4].transform.GetChild(0).GetChild(0).GetChild(0).position -=new Vector3(Time.deltaTime * 0.8f, 0, 0);
                 TimeForMove -= Time.deltaTime;
             }
             else
@@ -149,7 +149,7 @@ public class HospitalSceneController : MonoBehaviour
     IEnumerator SonoGramFunc()
     {
         PsudoObjectList[3].SetActive(true);
-        iTween.MoveTo(PsudoObjectList[4], new Vector3(0, 0, 0), 0.8f);
+        iTween.MoveTo(PsudoObjectList[4], Vector3.zero, 0.8f);
         yield return new WaitForSeconds(0.8f);        
         MoveUI = true;
 
@@ -170,9 +170,9 @@ public class HospitalSceneController : MonoBehaviour
         NextTool();
         MoveUI = false;
 
-        iTween.ScaleTo(PsudoObjectList[4], new Vector3(0, 0, 0), 0.8f);
+        iTween.ScaleTo(PsudoObjectList[4], Vector3.zero, 0.8f);
         yield return new WaitForSeconds(0.4f);
-        iTween.ScaleTo(PsudoObjectList[5], new Vector3(1, 1, 1), 0.8f);
+        iTween.ScaleTo(PsudoObjectList[5], Vector3.one, 0.8f);
         yield return new WaitForSeconds(2f);
 
 

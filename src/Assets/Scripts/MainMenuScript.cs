@@ -23,7 +23,7 @@ public class MainMenuScript : MonoBehaviour
 
     public void OnBackClick()
     {
-        iTween.MoveTo(transform.GetChild(1).gameObject, new Vector3(0, 0, 0), 1.5f);
+        iTween.MoveTo(transform.GetChild(1).gameObject, Vector3.zero, 1.5f);
         SoundManager._Inst.PlayMusicByString("ButtonSound", false);
     }
 
